@@ -244,10 +244,12 @@ public class PlayerHUD : MonoBehaviour
 						if (GUI.Button (helpRect, helpText))
 							state = HELP;
 						
-						// Exit loads scene 1 without restoring Time.timeScale, so it stays at 0
-						// there until something resets it.
+						// Exit restores the time scale that pause stopped before loading scene 1.
 						if (GUI.Button (exitRect, exitText))
+						{
+							Time.timeScale = normalTime;
 							Application.LoadLevel (1);
+						}
 						
 						if (GUI.Button (resumeRect, resumeText))
 							resume ();
