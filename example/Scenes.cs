@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// The scenes by build index (see GameScenes), laid out with the game's classes as the editor would
 /// have: the splash, the menu, the loading windows and the three levels. The textures, sounds and
-/// clips that the editor would assign are blank objects named after their field.
+/// clips that the editor would assign are blank objects named after their class and field.
 /// </summary>
 public static class Scenes
 {
@@ -291,18 +291,19 @@ public static class Scenes
 		return assets(target.AddComponent<T>());
 	}
 
-	// The textures and sounds that the editor would assign, as blank ones named after their field.
+	// The textures and sounds that the editor would assign, as blank ones named after their class and field.
 	static T assets<T>(T component)
 	{
 		foreach (FieldInfo f in component.GetType().GetFields().Where(f => f.GetValue(component) == null))
 		{
+			string name = component.GetType().Name + "." + f.Name;
 			if (f.FieldType == typeof(Texture2D))
 			{
-				f.SetValue(component, new Texture2D(1, 1) { name = f.Name });
+				f.SetValue(component, new Texture2D(1, 1) { name = name });
 			}
 			if (f.FieldType == typeof(AudioClip))
 			{
-				f.SetValue(component, new AudioClip { name = f.Name, length = 0.5f });
+				f.SetValue(component, new AudioClip { name = name, length = 0.5f });
 			}
 		}
 		return component;
