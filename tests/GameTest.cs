@@ -66,11 +66,11 @@ public abstract class GameTest : IDisposable
 		return GUI.drawn.Any(d => d.text != null && d.text.Contains(text));
 	}
 
-	// Clicks the middle of what was drawn with this text or texture.
+	// Clicks the middle of what was drawn with this text or texture, and runs a frame more to draw what follows.
 	protected static void click(string text)
 	{
 		Rect r = drawn(text).rect;
-		run("click " + (r.x + r.width / 2) + " " + (r.y + r.height / 2));
+		run("click " + (r.x + r.width / 2) + " " + (r.y + r.height / 2), "wait 1");
 	}
 
 	protected static GameObject player { get { return MPlayer.getPlayer(); } }

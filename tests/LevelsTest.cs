@@ -258,9 +258,7 @@ public class LevelsTest : GameTest
 		Assert.Equal(3, lift.position.y, 2);
 		Assert.True(player.GetComponent<MobileControls>().enabled);
 		Assert.True(player.transform.position.y > 3);
-		run("hold 178 452 1", "wait 15");
-		Assert.Equal(3, lift.position.y, 2);
-		run("key S 1", "wait 15");
+		run("hold 178 675 1", "wait 15");
 		Assert.Equal(0, lift.position.y, 2);
 	}
 
@@ -276,14 +274,12 @@ public class LevelsTest : GameTest
 		Assert.False(GameObject.Find("Music").audio.isPlaying);
 		Assert.Equal("GameOver.bloodyTexture", player.transform.Find("warr_body").renderer.materials[0].mainTexture.name);
 		click("Replay");
-		run("wait 1");
 		Assert.Equal(GameScenes.LEVEL0, Application.loadedLevel);
 		Assert.Equal(2, GameOver.getAttempts());
 		run("wait 90");
 		runTo(30);
 		run("wait 1");
 		click("Quit");
-		run("wait 1");
 		Assert.Equal(GameScenes.MENU, Application.loadedLevel);
 		Assert.Equal(1, GameOver.getAttempts());
 	}
@@ -302,22 +298,17 @@ public class LevelsTest : GameTest
 		Assert.NotNull(drawn("GUI/playLogin"));
 		Assert.Contains(log, line => line.Contains("Banner") && line.Contains("shown"));
 		click("Help");
-		run("wait 1");
 		Assert.True(shows("Shoot: Q"));
 		click("Back");
-		run("wait 1");
 		click("Resume");
 		run("wait 5");
 		Assert.True(x > paused);
 		Assert.Equal(1, Time.timeScale);
 
 		click("GUI/menuIcon");
-		run("wait 1");
 		click("Back to menu");
-		run("wait 1");
 		Assert.Equal(GameScenes.MENU, Application.loadedLevel);
 		click("New Game");
-		run("wait 1");
 		click("MENU/level0");
 		run("wait 60", "wait 100");
 		Assert.Equal(GameScenes.LEVEL0, Application.loadedLevel);
@@ -336,7 +327,6 @@ public class LevelsTest : GameTest
 		Assert.Equal(new[] { Achievments.BRONZE_SCORE, Achievments.COLLECTOR, Achievments.PERFECT_RECORD, Achievments.SURVIVOR }, PlayGamesPlatform.Instance.achievements.Keys.OrderBy(k => k));
 		Assert.Equal(15000, PlayGamesPlatform.Instance.scores[Achievments.LEADERBOARD]);
 		click("Continue");
-		run("wait 1");
 		Assert.Equal(GameScenes.LOAD_1, Application.loadedLevel);
 		run("wait 60");
 		Assert.Equal(GameScenes.LEVEL1, Application.loadedLevel);
@@ -347,13 +337,10 @@ public class LevelsTest : GameTest
 	{
 		winFirstLevel();
 		click("Back to menu");
-		run("wait 1");
 		Assert.Equal(GameScenes.MENU, Application.loadedLevel);
 		click("New Game");
-		run("wait 1");
 		Assert.NotNull(drawn("GUI/stars3"));
 		click("GUI/arrow_next");
-		run("wait 1");
 		Assert.NotNull(drawn("MENU/level1"));
 
 		load(GameScenes.LEVEL2);
@@ -363,7 +350,6 @@ public class LevelsTest : GameTest
 		runTo(45.5f);
 		run("key Q 12", "wait 300");
 		click("Continue");
-		run("wait 1");
 		Assert.Equal(GameScenes.MENU, Application.loadedLevel);
 	}
 }

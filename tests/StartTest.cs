@@ -57,10 +57,8 @@ public class StartTest : GameTest
 	{
 		toMenu();
 		click("Help");
-		run("wait 1");
 		Assert.True(shows("Shoot: Q"));
 		click("Back");
-		run("wait 1");
 		Assert.NotNull(drawn("New Game"));
 	}
 
@@ -71,12 +69,10 @@ public class StartTest : GameTest
 		click("GUI/playLogin");
 		Assert.True(shows("Signed in"));
 		click("Back");
-		run("wait 1");
 		click("GUI/playLogout");
 		Assert.False(Social.localUser.authenticated);
 		run("wait 1", "offline");
 		click("GUI/playLogin");
-		run("wait 1");
 		Assert.True(shows("Could not sign in") && shows("try again"));
 	}
 
@@ -85,18 +81,13 @@ public class StartTest : GameTest
 	{
 		toMenu();
 		click("Achievements");
-		run("wait 1");
 		Assert.True(shows("Sign in with Google Play"));
 		click("Back");
-		run("wait 1");
 		click("Scores");
-		run("wait 1");
 		Assert.True(shows("Sign in with Google Play"));
 		click("Back");
-		run("wait 1");
 		click("GUI/playLogin");
 		click("Back");
-		run("wait 1");
 		click("Achievements");
 		click("Scores");
 		Assert.Contains(log, line => line.StartsWith("Achievements:"));
@@ -108,25 +99,19 @@ public class StartTest : GameTest
 	{
 		toMenu();
 		click("New Game");
-		run("wait 1");
 		Assert.NotNull(drawn("Outskirts"));
 		Assert.NotNull(drawn("MENU/level0"));
 		Assert.NotNull(drawn("GUI/stars0"));
 		click("GUI/arrow_next");
-		run("wait 1");
 		Assert.NotNull(drawn("Laboratory"));
 		Assert.NotNull(drawn("MENU/locked"));
 		click("GUI/arrow_back");
-		run("wait 1");
 		Assert.NotNull(drawn("Outskirts"));
 		click("Back");
-		run("wait 1");
 		Assert.NotNull(drawn("New Game"));
 
 		click("New Game");
-		run("wait 1");
 		click("MENU/level0");
-		run("wait 1");
 		Assert.Equal(GameScenes.LOAD_0, Application.loadedLevel);
 		Assert.NotNull(drawn("Attempts: 1"));
 		run("wait 60");

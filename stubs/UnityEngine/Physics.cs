@@ -83,7 +83,6 @@ namespace UnityEngine
 		public Collider collider;
 		public Transform transform;
 		public float distance;
-		public Vector3 point;
 	}
 
 	public static class Physics
@@ -147,7 +146,7 @@ namespace UnityEngine
 				}
 				if (!holds && enter >= 0 && enter <= exit && enter <= distance && (hitInfo.collider == null || enter < hitInfo.distance))
 				{
-					hitInfo = new RaycastHit { collider = c, transform = c.transform, distance = enter, point = origin + d * enter };
+					hitInfo = new RaycastHit { collider = c, transform = c.transform, distance = enter };
 				}
 			}
 			return hitInfo.collider != null;
