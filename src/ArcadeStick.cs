@@ -132,9 +132,9 @@ public class ArcadeStick : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Only the first touch that has not ended or been cancelled is tested. If every touch has
-	/// ended, point stays at zero, which after the Y flip lies at the bottom-left corner and can
-	/// hit a zone when the pad is on the left.
+	/// The first touch that has not ended or been cancelled and lies on the pad is tested, so a
+	/// finger on a button does not hide the one on the stick. If there is none, point stays at
+	/// zero, the bottom-left corner after the Y flip, which no zone holds since edges are excluded.
 	/// </summary>
 	public static int getInput() {	
 		Vector2 point = Vector2.zero;
@@ -151,8 +151,10 @@ public class ArcadeStick : MonoBehaviour {
 				    Input.GetTouch(i).phase == TouchPhase.Canceled){
 					continue;
 				}
-				point = Input.GetTouch(i).position;
-				break;
+				if (isTouched(GUIUtil.invertCoords(Input.GetTouch(i).position))) {
+					point = Input.GetTouch(i).position;
+					break;
+				}
 			}
 		}
 		

@@ -69,10 +69,9 @@ public class ArmedZombie : Enemy
         }
         
         Quaternion bulletRotation = Quaternion.AngleAxis(fire_position.rotation.eulerAngles.y, Vector3.up);
-        // A Slerp factor of 2.5 exceeds 1, and this rotates the bullet prefab asset itself before
-        // cloning.
-        bullet.transform.rotation = Quaternion.Slerp(bullet.transform.rotation, bulletRotation, 0.1f * 25f);
+        // A Slerp factor of 2.5 exceeds 1; the prefab asset itself is left as it is.
+        bulletRotation = Quaternion.Slerp(bullet.transform.rotation, bulletRotation, 0.1f * 25f);
         
-        Instantiate(bullet, fire_position.position, bullet.transform.rotation);
+        Instantiate(bullet, fire_position.position, bulletRotation);
     }
 }

@@ -123,9 +123,8 @@ public class GameInput {
 			buttons = Buttons.BUTTON_4_PRESSED;
 		}
 		
-		// Any sum that is not a table key makes the Hashtable return null, and unboxing null to
-		// int throws. Only plain directions, the centre cell, plain buttons and down plus a button
-		// have entries.
-		return (int)getInputValues()[joy + buttons];
+		// Only plain directions, the centre cell, plain buttons and down plus a button have
+		// entries; any other sum, such as up plus a button, is no move.
+		return (int)(getInputValues()[joy + buttons] ?? NO_MOVE);
 	}
 }

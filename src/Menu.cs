@@ -304,8 +304,9 @@ public class Menu : MonoBehaviour
 
 
         // Connect timeout: after 15 seconds of waiting the result screen is chosen from the
-        // current authentication state, whether or not the callback ran.
-        if (connecting)
+        // current authentication state, whether or not the callback ran. OnGUI runs for several
+        // events a frame, so the time is counted at the repaint only.
+        if (connecting && Event.current.type == EventType.Repaint)
         {
             connectTimer += Time.deltaTime;
         }
@@ -562,6 +563,7 @@ public class Menu : MonoBehaviour
     {
         clickSound();
         connecting = true;
+        connectTimer = 0;
         Social.localUser.Authenticate((bool success) =>
         {
             // handle success or failure

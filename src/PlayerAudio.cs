@@ -32,9 +32,9 @@ public class PlayerAudio : MonoBehaviour
 			}
 			else
 			{
-				// A looping sound is restarted only when the clip changes, so calling this every
-				// step for running does not restart it.
-				if( audio.clip!= sound)
+				// A looping sound is restarted only when the clip changes or it was stopped, so
+				// calling this every step for running does not restart it.
+				if( audio.clip!= sound || !audio.isPlaying)
 				{
 					audio.loop= true;
 					audio.clip= sound;
@@ -50,6 +50,7 @@ public class PlayerAudio : MonoBehaviour
 			Debug.Log("Sound is null");
 		else
 		{
+			audio.loop= false;
 			audio.clip= sound;
 			audio.Play();
 		}

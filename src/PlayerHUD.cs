@@ -197,10 +197,10 @@ public class PlayerHUD : MonoBehaviour
 
 					if (state == MENU)
 					{
-						// Time.timeScale is 0 while paused, and deltaTime is scaled by it, so this
-						// timer can only advance while time runs.
-						if (connecting) {
-							connectTimer += Time.deltaTime;
+						// Time.timeScale is 0 while paused, so this timer counts unscaled time, once
+						// a frame at its repaint.
+						if (connecting && Event.current.type == EventType.Repaint) {
+							connectTimer += Time.unscaledDeltaTime;
 						}
 
 						// This fallback settles the sign-in result from Social.localUser after 15
@@ -344,6 +344,7 @@ public class PlayerHUD : MonoBehaviour
 		{
 			clickSound();
 			connecting = true;
+			connectTimer = 0;
 			
 			// The callback sets the state directly, so the result screen shows on the next OnGUI
 			// pass.

@@ -260,6 +260,14 @@ public class LevelsTest : GameTest
 		Assert.True(player.transform.position.y > 3);
 		run("hold 178 675 1", "wait 15");
 		Assert.Equal(0, lift.position.y, 2);
+
+		// Up and a button together have no entry in the input table: the lift stays.
+		Input.keys.Add(KeyCode.W);
+		run("key Keypad7 1");
+		Input.keys.Remove(KeyCode.W);
+		run("wait 15");
+		Assert.Equal(0, lift.position.y, 2);
+		Assert.DoesNotContain(log, line => line.Contains("Exception"));
 	}
 
 	[Fact]

@@ -462,6 +462,7 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; }
+		public static float unscaledDeltaTime { get { return Engine.FRAME; } }
 		public static float timeScale { get; set; } = 1;
 	}
 

@@ -70,6 +70,16 @@ namespace UnityEngine
 		}
 	}
 
+	public enum EventType { Repaint }
+
+	/// The GUI event that OnGUI is handling: the stand-in runs OnGUI once a frame, as its repaint.
+	public class Event
+	{
+		public static readonly Event current = new Event();
+
+		public EventType type { get { return EventType.Repaint; } }
+	}
+
 	public enum KeyCode { A, D, E, Q, S, W, UpArrow, DownArrow, LeftArrow, RightArrow, Keypad1, Keypad3, Keypad7, Keypad9 }
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
