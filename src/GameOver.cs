@@ -178,8 +178,8 @@ public class GameOver : MonoBehaviour
             if(GUI.Button(quitRect, quitText))
             {
                 attempts = 1;
-                // Quitting loads scene index 1, not the current one.
-                Application.LoadLevel(1);
+                // Quitting loads the menu, not the current scene.
+                Application.LoadLevel(GameScenes.MENU);
             }
 		}
 	}

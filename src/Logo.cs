@@ -25,8 +25,8 @@ public class Logo : MonoBehaviour {
 		loadtimer += Time.deltaTime;
 		
 		if (loadtimer > .44f) {
-            // Scene 1 is GameScenes.MENU; it loads once the logo has shown for about 0.44 seconds.
-            Application.LoadLevel(1);
+            // The menu loads once the logo has shown for about 0.44 seconds.
+            Application.LoadLevel(GameScenes.MENU);
 		}
 	}
 }

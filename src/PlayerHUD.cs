@@ -244,11 +244,11 @@ public class PlayerHUD : MonoBehaviour
 						if (GUI.Button (helpRect, helpText))
 							state = HELP;
 						
-						// Exit restores the time scale that pause stopped before loading scene 1.
+						// Exit restores the time scale that pause stopped before loading the menu.
 						if (GUI.Button (exitRect, exitText))
 						{
 							Time.timeScale = normalTime;
-							Application.LoadLevel (1);
+							Application.LoadLevel (GameScenes.MENU);
 						}
 						
 						if (GUI.Button (resumeRect, resumeText))

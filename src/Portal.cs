@@ -215,7 +215,7 @@ public class Portal : MonoBehaviour {
 			// Botones.
 			if( GUI.Button(backRect, backText) ) {
 				// Going back leaves the attempt counter as it is, unlike continuing.
-				Application.LoadLevel(1);
+				Application.LoadLevel(GameScenes.MENU);
 			}
 			
 			if( GUI.Button(continueRect,continueText) ) {
@@ -223,12 +223,12 @@ public class Portal : MonoBehaviour {
 				GameOver.restartAttempts();
 
 				int next = Application.loadedLevel + 1;
-				// When no scene can be loaded at the next build index, index 1 is loaded instead.
+				// When no scene can be loaded at the next build index, the menu is loaded instead.
 				if ( Application.CanStreamedLevelBeLoaded(next) ) {
 					Application.LoadLevel(next);
 				} else {
 					GameOver.restartAttempts();
-					Application.LoadLevel(1);
+					Application.LoadLevel(GameScenes.MENU);
 				}
 			}
 		}
