@@ -143,7 +143,7 @@ public abstract class Enemy : Damageable
 				model.animation.Play(ANIM_ATTACK);
 				// Contact kills the player outright and repeats every frame while the enemy stays
 				// in range.
-				MPlayer.getPlayerScript().die(true, 3);
+				MPlayer.getPlayerScript().die(true, GameOver.BLOOD);
 			}
 		}
 	}

@@ -32,7 +32,7 @@ public class EnemyLaser : MonoBehaviour
             MPlayer mp = e.GetComponent<MPlayer>();
 
             // Assumes the player root has an MPlayer component.
-            mp.die(true,3);
+            mp.die(true,GameOver.BLOOD);
 
             Destroy(gameObject);
         }

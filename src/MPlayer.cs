@@ -188,7 +188,7 @@ public class MPlayer : MonoBehaviour
 		
 		if (beingShot)
 		{
-			// After 0.9 seconds of the being-shot animation the player dies with effect 3, so
+			// After 0.9 seconds of the being-shot animation the player dies bleeding, so
 			// shootScene leads to death on its own.
 			if(shootedTimer< 0.9F)
 			{
@@ -199,7 +199,7 @@ public class MPlayer : MonoBehaviour
 			else
 			{
 				beingShot= false;
-				die(false, 3);
+				die(false, GameOver.BLOOD);
 			}
 		}	
 

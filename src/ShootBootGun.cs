@@ -25,7 +25,7 @@ public class ShootBootGun : MonoBehaviour
 			// later.
 			if(!player.isShield())
 			{
-				MPlayer.getPlayerScript().die(false, 3);
+				MPlayer.getPlayerScript().die(false, GameOver.BLOOD);
 			}
 			else
 			{

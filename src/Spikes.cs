@@ -116,7 +116,7 @@ public class Spikes : MonoBehaviour {
 	void OnTriggerEnter(Collider other){
 		if (other.transform.root.gameObject.name == "C_PLAYER") {
 			MPlayer player = other.transform.root.gameObject.GetComponent<MPlayer>();
-			player.die(true,3);
+			player.die(true,GameOver.BLOOD);
 		} 
 	}
 }
