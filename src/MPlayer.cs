@@ -299,9 +299,8 @@ public class MPlayer : MonoBehaviour
 
 			switch( inputKey)
 			{
-			// Input codes come from MobileControls.getMove: 30 shoot, 45 shield, 0 run, 1 jump, -1
-			// slide, -4 and 6 dodge; any other code leaves the player still.
-			case 30:
+			// Input codes come from MobileControls.getMove; any other code leaves the player still.
+			case MobileControls.BUTTON_1_PRESSED:
 				shield.SetActive(false);
 				weapons.pickGuns();
 				animator.animate( animator.SHOOT_ANIMATION);
@@ -310,20 +309,20 @@ public class MPlayer : MonoBehaviour
 				// dodging 3.375.
 				movement= new Vector3( WALK_SPEED/12F, 0,0);
 				break;
-			case 45:
+			case MobileControls.BUTTON_2_PRESSED:
 				weapons.foldAll();
 				shield.SetActive(true);
 				animator.animate( animator.BLOCK_ANIMATION);
 				shootGuns(false);
 				movement= new Vector3(0,0,0);
 				break;
-			case 0:
+			case MobileControls.NO_INPUT:
 				noShoot();
 				movement= new Vector3( WALK_SPEED, 0,0);
 				sounds.playSound( sounds.audio_Run, true);
 				animator.animate( animator.RUN_ANIMATION);
 				break;
-			case 1:
+			case MobileControls.UP:
 				noShoot();
 				animator.animate( animator.JUMP_ANIMATION);
 				sounds.playSound(sounds.audio_Jump, false);
@@ -333,17 +332,17 @@ public class MPlayer : MonoBehaviour
 				gravity.y= JUMP_SPEED;
 				gravity.x = JUMP_SIDE_SPEED;
 				break;
-			case -1:
+			case MobileControls.DOWN:
 				noShoot();
 				animator.animate( animator.DOWN_ANIMATION);
 				movement= new Vector3( WALK_SPEED/1.2F, 0,0);
 				break;
-			case -4:				
+			case MobileControls.LEFT:				
 				noShoot();
 				animator.animate( animator.LEFT_ANIMATION);
 				movement= new Vector3( WALK_SPEED/1.6F, 0,0);
 				break;
-			case 6:
+			case MobileControls.RIGHT:
 				noShoot();
 				animator.animate( animator.RIGHT_ANIMATION);
 				movement= new Vector3( WALK_SPEED/1.6F, 0,0);
@@ -375,27 +374,27 @@ public class MPlayer : MonoBehaviour
 		// The air switch changes only animation and weapons, never the movement.
 		switch( inputKey)
 		{
-		case 30:
+		case MobileControls.BUTTON_1_PRESSED:
 			weapons.pickGuns();
 			shield.SetActive(false);
 			animator.animate( animator.JUMP_SHOOT_ANIMATION);
 			shootGuns(true);
 			break;
-		case 45:
+		case MobileControls.BUTTON_2_PRESSED:
 			weapons.foldAll();
 			shield.SetActive(true);
 			shootGuns(false);
 			break;	
-		case 0:
+		case MobileControls.NO_INPUT:
 			noShoot();
 			if ( !animator.isJumping() )
 				animator.animate( animator.AIR_ANIMATION);
 			break;
-		case -4:
+		case MobileControls.LEFT:
 			noShoot();
 			animator.animate( animator.AIR_LEFT_ANIMATION);
 			break;
-		case 6:
+		case MobileControls.RIGHT:
 			noShoot();
 			animator.animate( animator.AIR_RIGHT_ANIMATION);
 			break;

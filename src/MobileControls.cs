@@ -164,13 +164,13 @@ public class MobileControls : MonoBehaviour {
 		
 		if (!mobile) {
 			if (!Input.GetMouseButton(0)){ 
-				setTexture(0);
+				setTexture(NO_INPUT);
 				return NO_INPUT; 
 			}
 			point = Input.mousePosition;
 		} else {
 			if (Input.touchCount <= 0) {
-				setTexture(0);
+				setTexture(NO_INPUT);
 				return NO_INPUT;
 			}
 			for (int i = 0; i < Input.touchCount; i++) {
