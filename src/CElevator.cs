@@ -54,8 +54,8 @@ public class CElevator : MonoBehaviour {
 		}
 		else if (enter) {
 			int val = GameInput.getInput();
-			if (val == DOWN || val == UP) {
-				if (val == DOWN) {
+			if (val == GameInput.UP || val == GameInput.DOWN) {
+				if (val == GameInput.UP) {
 					direction = UP;
 				}
 				else {

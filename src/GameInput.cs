@@ -57,16 +57,15 @@ public class GameInput {
 			inputs.Add(ArcadeStick.DOWN_LEFT, DOWN_LEFT);
 			inputs.Add(ArcadeStick.DOWN_RIGHT, DOWN_RIGHT);
 			
-			// Example: nothing on the stick (0) plus button 1 (101) gives key 101. Key 107 is DOWN
-			// (6) + 101, 111 is 6 + 105, 116 is 6 + 110, 121 is 6 + 115.
-			inputs.Add(101 , BUTTON_1_PRESSED);
-			inputs.Add(105 , BUTTON_2_PRESSED);
-			inputs.Add(110 , BUTTON_3_PRESSED);
-			inputs.Add(115 , BUTTON_4_PRESSED);
-			inputs.Add(107 , DOWN_BUTTON_1);
-			inputs.Add(111 , DOWN_BUTTON_2);
-			inputs.Add(116 , DOWN_BUTTON_3);
-			inputs.Add(121 , DOWN_BUTTON_4);
+			// A button alone, then down on the stick plus a button.
+			inputs.Add(Buttons.BUTTON_1_PRESSED, BUTTON_1_PRESSED);
+			inputs.Add(Buttons.BUTTON_2_PRESSED, BUTTON_2_PRESSED);
+			inputs.Add(Buttons.BUTTON_3_PRESSED, BUTTON_3_PRESSED);
+			inputs.Add(Buttons.BUTTON_4_PRESSED, BUTTON_4_PRESSED);
+			inputs.Add(ArcadeStick.DOWN + Buttons.BUTTON_1_PRESSED, DOWN_BUTTON_1);
+			inputs.Add(ArcadeStick.DOWN + Buttons.BUTTON_2_PRESSED, DOWN_BUTTON_2);
+			inputs.Add(ArcadeStick.DOWN + Buttons.BUTTON_3_PRESSED, DOWN_BUTTON_3);
+			inputs.Add(ArcadeStick.DOWN + Buttons.BUTTON_4_PRESSED, DOWN_BUTTON_4);
 		}
 		return inputs;
 	}
