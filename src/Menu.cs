@@ -110,7 +110,7 @@ public class Menu : MonoBehaviour
 
         // Must be computed before initMainMenu, which reads realScreen for the title and button
         // heights.
-        realScreen = (float)Screen.height - realStartScreen;
+        realScreen = Screen.height - realStartScreen;
         initMainMenu();
         // The click sound plays through this added AudioSource; clickSound relies on it existing
         // before any button is pressed.
@@ -489,7 +489,7 @@ public class Menu : MonoBehaviour
             // step in that direction is possible.
             Level currentLevelData = levels.getLevel(currentLevel);
 
-            GUI.Label(new Rect(0, -10, (float)Screen.width, (float)Screen.height/2), currentLevelData.getName());
+            GUI.Label(new Rect(0, -10, Screen.width, (float)Screen.height/2), currentLevelData.getName());
 
             if (!currentLevelData.isBlocked())
             {
